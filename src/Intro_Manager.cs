@@ -94,9 +94,10 @@ public class Intro_Manager : MonoBehaviour {
 		if (currentState == 0 && scLogo1.getShow()) {
 			logoDeltaTime += Time.deltaTime;
 			// The ad opens once the logo has shown for over logoTime seconds and an ad is loaded.
-			// bShowAds stops a second call. Until an ad loads, the flow stays on the logo.
-			if(logoDeltaTime > logoTime && csAdmob.Instance.getLoaded() && !bShowAds) {
-				openAds ();
+			// bShowAds stops a second call. Without a loaded ad, the flow moves on to page 1.
+			if(logoDeltaTime > logoTime && !bShowAds) {
+				if (csAdmob.Instance.getLoaded()) openAds ();
+				else closeAds ();
 			}
 		}
 

@@ -266,6 +266,10 @@ public class Play_Manager : MonoBehaviour {
 							}
 						}	
 					} 
+				else
+					{
+					onReleaseBtn();
+					}
 			}
 		} 
 		else 

@@ -101,23 +101,28 @@ public class Result_Manager : MonoBehaviour {
 				Debug.Log("hit name : " + obj.name);
 				if (obj.name.Equals("ui_result_select_1"))
 				{
-					// First frame on a button starts the aim press; a later frame selects it once
-					// the aim reports completion.
+					// A press held by another target is released first. The first frame on a
+					// button then starts the aim press; a later frame selects it once the aim
+					// reports completion.
+					if (btnIdx != 1) onReleaseBtn();
 					if (!isOnPress) onPressBtn (1);
 					else if (scAim.getSelect()) onSelectBtn(1);
 				}
 				else if (obj.name.Equals("ui_result_select_2"))
 				{
+					if (btnIdx != 2) onReleaseBtn();
 					if (!isOnPress) onPressBtn (2);
 					else if (scAim.getSelect()) onSelectBtn(2);
 				}
 				else if (obj.name.Equals("ui_result_select_3"))
 				{
+					if (btnIdx != 3) onReleaseBtn();
 					if (!isOnPress) onPressBtn (3);
 					else if (scAim.getSelect()) onSelectBtn(3);
 				}
 				else if (obj.name.Equals("ui_result_select_4"))
 				{
+					if (btnIdx != 4) onReleaseBtn();
 					if (!isOnPress) onPressBtn (4);
 					else if (scAim.getSelect()) onSelectBtn(4);
 				}
@@ -125,6 +130,7 @@ public class Result_Manager : MonoBehaviour {
 				{
 					// Confirm cannot be pressed until an answer is focused, since focusIdx stays 0
 					// until one is selected.
+					if (btnIdx != 0) onReleaseBtn();
 					if (!isOnPress && focusIdx != 0) onPressConfirm();
 					else if (scAim.getSelect()) onSelectConfirm();
 				}

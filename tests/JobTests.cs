@@ -26,6 +26,15 @@ public class JobTests : Driver
 
         Do("tap");
         Assert.EndsWith("scene play" + Environment.NewLine, Output);
+
+        // Offline no ad loads, and page 1 follows the logo all the same.
+        csAdmob.Instance = null;
+        GoogleMobileAds.Api.InterstitialAd.offline = true;
+        Program.Open("intro");
+        Do("wait 5.5");
+        GoogleMobileAds.Api.InterstitialAd.offline = false;
+        Assert.True(Shown("intro_info_1"));
+        Assert.Equal(1, Lines("ad ca-app-pub-XXXXXXXXXXXXXXXX/XXXXXXXXXX"));
     }
 
     [Fact]
@@ -108,6 +117,13 @@ public class JobTests : Driver
         Assert.Contains("play ui_clue2", Output);
         Assert.Null(Find("clue2_effect"));
 
+        // A gaze that leaves the confirm for another object lets go of its press.
+        GameObject wall = new GameObject("wall");
+        wall.AddComponent<BoxCollider>();
+        wall.transform.position = Find("Camera").transform.position - Vector3.up * 3;
+        Do("look ui_clue2_btn_confirm", "wait 0.5", "look wall", "wait 0.5", "look ui_clue2_btn_confirm", "wait 0.1");
+        Assert.False(Part<Collider>("raycast_sign1").enabled);
+
         Select("ui_clue2_btn_confirm");
         Do("wait 0.5");
         Assert.False(Shown("ui_clue2"));
@@ -147,15 +163,19 @@ public class JobTests : Driver
             Assert.True(Shown("ui_result"));
             Assert.Contains("play ui_result", Output);
 
-            // Confirm with no answer chosen does nothing.
+            // Confirm with no answer chosen does nothing, even straight after a gaze on an answer.
             Select("ui_result_btn_confirm");
-            Do("wait 1");
+            Do("look ui_result_select_2", "wait 0.5", "look ui_result_btn_confirm", "wait 1");
             Assert.True(Shown("ui_result"));
             Assert.False(Shown("ui_result_fail"));
 
-            Select("ui_result_select_" + answer);
-            Select("ui_result_btn_confirm");
-            Do("wait 0.5");
+            // A gaze moved straight from a chosen answer starts a new press on the next target.
+            Select("ui_result_select_" + (answer + 1));
+            Do("look ui_result_select_" + answer, "wait 0.1");
+            Assert.False(Shown("ui_result_select_" + answer + "_border"));
+            Do("wait 1", "look ui_result_btn_confirm", "wait 0.1");
+            Assert.True(Part<Collider>("ui_result_btn_confirm").enabled);
+            Do("wait 1.5");
             Assert.False(Shown("ui_result"));
             Assert.Equal(answer == 3, Shown("ui_result_success"));
             Assert.Equal(answer != 3, Shown("ui_result_fail"));

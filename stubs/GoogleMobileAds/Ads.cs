@@ -1,5 +1,5 @@
-// Stand-in for the mobile ads plug-in: an interstitial that loads at once and, shown, prints its ad
-// unit and closes at once. It shows no real ad.
+// Stand-in for the mobile ads plug-in: an interstitial that loads at once (unless offline is set)
+// and, shown, prints its ad unit and closes at once. It shows no real ad.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -21,6 +21,9 @@ namespace GoogleMobileAds.Api
 
     public class InterstitialAd
     {
+        // Set by a test to play a device without a network: no ad loads.
+        public static bool offline;
+
         readonly string adUnitId;
         bool loaded;
 
@@ -33,7 +36,7 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            loaded = true;
+            loaded = !offline;
         }
 
         public bool IsLoaded()
