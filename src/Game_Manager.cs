@@ -203,7 +203,7 @@ public class Game_Manager : MonoBehaviour {
 	public void onMain()
 	{
 		gameState	= GAMESTATE_MAIN;
-		scCameraManager.setCameraPosition(arrCamPos[CAMERA_DEFALT]);
+		scCameraManager.setCameraPosition(arrCamPos[CAMERA_DEFAULT]);
 		scMainManager.onShow(true);
 	}
 
@@ -218,7 +218,7 @@ public class Game_Manager : MonoBehaviour {
 		offMain();
 
 		gameState	= GAMESTATE_INFO;
-		scCameraManager.setCameraPosition(arrCamPos[CAMERA_DEFALT]);
+		scCameraManager.setCameraPosition(arrCamPos[CAMERA_DEFAULT]);
 		scInfoManager.onShow(true);
 	}
 
@@ -233,7 +233,7 @@ public class Game_Manager : MonoBehaviour {
 		offInfo();
 
 		gameState	= GAMESTATE_PLAY;
-		scCameraManager.setCameraPosition(arrCamPos[CAMERA_DEFALT]);
+		scCameraManager.setCameraPosition(arrCamPos[CAMERA_DEFAULT]);
 		scPlayManager.onPlay();
 	}
 
@@ -248,8 +248,8 @@ public class Game_Manager : MonoBehaviour {
 		offInfo();
 
 		gameState	= GAMESTATE_RESULT;
-		moveCameraBez(scPlayManager.getCurrentPos(), CAMERA_DEFALT);
-		scPlayManager.setCurrentPos(CAMERA_DEFALT); 
+		moveCameraBez(scPlayManager.getCurrentPos(), CAMERA_DEFAULT);
+		scPlayManager.setCurrentPos(CAMERA_DEFAULT); 
 		scResultManager.onResult();
 	}
 
@@ -264,7 +264,7 @@ public class Game_Manager : MonoBehaviour {
 		offResult();
 
 		gameState	= GAMESTATE_END;
-		scCameraManager.moveCamera(arrCamPos[CAMERA_DEFALT]);
+		scCameraManager.moveCamera(arrCamPos[CAMERA_DEFAULT]);
 		scEndManager.onShow(true);
 	}
 
@@ -422,7 +422,7 @@ public class Game_Manager : MonoBehaviour {
 	public Vector3[] arrCamPos;
 	public Camera_Manager scCameraManager;
 	private static int GAMESTATE_NONE		= 0;
-	public static int CAMERA_DEFALT			= 0;
+	public static int CAMERA_DEFAULT		= 0;
 
 	public CameraPathBezierAnimator cpba;
 	public CameraBez_Manager scCameraBezManager;

@@ -39,7 +39,7 @@ public class Play_Manager : MonoBehaviour {
 			}
 
 		currentGuideClue	= 0;
-		currentPos			= Game_Manager.CAMERA_DEFALT;
+		currentPos			= Game_Manager.CAMERA_DEFAULT;
 
 		isOnPress			= false;
 		bOnPopup			= false;
