@@ -89,8 +89,8 @@ public class Aim : MonoBehaviour {
 		Ray gazeRay = csFwd.Gaze ;
 
 		// The reticle sits 5 units along the gaze ray.
-		Vector3 gazPos = gazeRay.GetPoint (5f) ;
-		this.transform.position = Vector3.MoveTowards (this.transform.position, gazPos, delta);
+		Vector3 gazePos = gazeRay.GetPoint (5f) ;
+		this.transform.position = Vector3.MoveTowards (this.transform.position, gazePos, delta);
 
 		// Points away from the head. The 90-degree X turn is applied in local space after the look
 		// rotation, so the two steps must keep this order.
